@@ -47,6 +47,13 @@ public class houseScript : MonoBehaviour
         }
     }
 
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        // A gift that reaches the house delivers it.
+        if (col.CompareTag("gift"))
+            onChange();
+    }
+
     /// <summary>
     /// Only the sprite reverts. alreadyGifted stays true, so the house cannot score again.
     /// </summary>

@@ -68,6 +68,21 @@ public class starterScript : MonoBehaviour
 		// Started by name, as in Start, so renaming countDown breaks both without a compile error.
 		StartCoroutine("countDown");
 	}
+
+	/// <summary>
+	/// A tap on the story ends it for good: buttons and object generator come back and the
+	/// countdown starts.
+	/// </summary>
+	public void endStory ()
+	{
+		staticScript.storyTellingMode = false;
+		scoreDisplay.SetActive(true);
+		pauseButton.SetActive(true);
+		giftButton.SetActive(true);
+		_santa.goGenerator.SetActive(true);
+		storyTelling.SetActive(false);
+		startCountDown();
+	}
 	
 	/// <summary>
 	/// Timeline: digits at 0, 1 and 2 s, "go" at 3 s, run starts at 4 s, panel closes at 7 s.

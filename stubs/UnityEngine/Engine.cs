@@ -119,13 +119,12 @@ namespace UnityEngine
 		{
 			Time.deltaTime = Step * Time.timeScale;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour b in Live ())
-				if (!b.started) {
-					b.started = true;
-					Send (b, "Start");
-				}
+			foreach (MonoBehaviour b in Live (false)) {
+				b.started = true;
+				Send (b, "Start");
+			}
 			if (Time.timeScale > 0f) {
-				foreach (MonoBehaviour b in Live ())
+				foreach (MonoBehaviour b in Live (true))
 					Send (b, "FixedUpdate");
 				Physics ();
 			}
@@ -135,7 +134,7 @@ namespace UnityEngine
 			if (mouseDown)
 				SendAll (mouseDown, "OnMouseDown", null);
 			mouseDown = null;
-			foreach (MonoBehaviour b in Live ())
+			foreach (MonoBehaviour b in Live (true))
 				Send (b, "Update");
 			foreach (Routine r in routines.ToArray ())
 				if (routines.Contains (r) && Time.time + 0.001f >= r.at)
@@ -177,11 +176,12 @@ namespace UnityEngine
 					Enable (g);
 		}
 
-		static IEnumerable<MonoBehaviour> Live ()
+		// Start comes before any other message of a behaviour.
+		static IEnumerable<MonoBehaviour> Live (bool started)
 		{
 			foreach (GameObject g in objects.ToArray ())
 				foreach (Component c in g.components.ToArray ())
-					if (c is MonoBehaviour && ((MonoBehaviour)c).enabled && !c.destroyed && g.activeInHierarchy)
+					if (c is MonoBehaviour && ((MonoBehaviour)c).enabled && ((MonoBehaviour)c).started == started && !c.destroyed && g.activeInHierarchy)
 						yield return (MonoBehaviour)c;
 		}
 

@@ -24,14 +24,15 @@ namespace UnityEngine
 
 		public static void Destroy (Object obj, float t = 0f)
 		{
-			if (t > 0f)
+			if (t > 0f) {
 				Engine.Schedule (null, t, 0f, () => Destroy (obj));
-			else if (obj is GameObject)
+				return;
+			}
+			if (obj is GameObject)
 				((GameObject)obj).Kill ();
 			else if (Alive (obj))
 				((Component)obj).gameObject.components.Remove ((Component)obj);
-			if (!ReferenceEquals (obj, null))
-				obj.destroyed = true;
+			obj.destroyed = true;
 		}
 
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
