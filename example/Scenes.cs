@@ -137,7 +137,7 @@ public static class Scenes
 		santaController sc = santa.AddComponent<santaController> ();
 		sc._propsGenerator = santa.AddComponent<generator> ();
 		sc._propsGenerator.availableHouses = new[] { House ("house1"), House ("house2") };
-		GameObject sensor = Obj ("sensor", -5f, -2.5f, santa);
+		GameObject sensor = Obj ("sensor", -6f, -2.5f, santa);
 		sensor.AddComponent<Rigidbody2D> ().isKinematic = true;
 		Box (sensor, 0.5f, 20f, true);
 		sensor.AddComponent<temp001> ()._santaController = sc;
@@ -259,7 +259,7 @@ public static class Scenes
 		snow.AddComponent<particleSortingLayerFix> ();
 		GameObject startObjects = Obj ("startObjects", 4f, 0f);
 		Box (startObjects, 1f, 10f, true);
-		startObjects.AddComponent<initObjDeleterScript> ().objectToBeDeleted = new[] { Art ("startSign", 2f, -3f), Art ("startTree", 3f, -3f) };
+		startObjects.AddComponent<initObjDeleterScript> ().objectToBeDeleted = new[] { Art ("startSign", 2f, -3f, startObjects), Art ("startTree", 3f, -3f, startObjects) };
 		Art ("signPost", 6f, 0f).AddComponent<temp002> ();
 		Obj ("debugKeys").AddComponent<temporaryScript0001> ();
 	}

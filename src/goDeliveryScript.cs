@@ -10,7 +10,7 @@ public class goDeliveryScript : MonoBehaviour
 	public GameObject goldenStar; // drag golden star prefab
 	public float aheadOfSanta = 15f;
 	public float minHeight = -2f;
-	public float maxHeight = 4f;
+	public float maxHeight = 3f;
 
 	// seconds between two of a kind; santaController changes them as the run goes on
 	public float owlSpawnTime = 6f;

@@ -54,6 +54,8 @@ namespace UnityEngine
 			Time.timeScale = 1f;
 			Physics2D.gravity = new Vector2 (0f, -9.81f);
 			Application.platform = RuntimePlatform.Android;
+			Screen.width = 1280;
+			Screen.height = 720;
 			quit = false;
 			pendingLevel = first;
 			Load ();
