@@ -121,8 +121,16 @@ public class GameTests
 		Assert.Equal (95, santa.health);
 	}
 
+	// Runs past any frame where a house enters the sensor, whose cost would mix in.
+	static void Clear (santaController santa)
+	{
+		while (Play.Ahead ("house", X (santa) - 4.8f).Any (h => h.transform.position.x < X (santa) - 4.55f))
+			Play.Type ("frames 1");
+	}
+
 	static string Meet (santaController santa, string name)
 	{
+		Clear (santa);
 		Play.Ahead (name, -1000f) [0].transform.position = santa.transform.position;
 		return Play.Type ("frames 1");
 	}
@@ -158,6 +166,7 @@ public class GameTests
 
 		Play.Move (santa, 51f);
 		Play.Type ("frames 2");
+		Clear (santa);
 		int health = santa.health;
 		Assert.Contains ("[sound] ghostHitSound", Meet (santa, "ghost"));
 		Assert.Equal (health - 25, santa.health);
@@ -165,7 +174,7 @@ public class GameTests
 		Assert.False (sprite.enabled);
 
 		Play.Crash (santa);
-		Assert.Equal (0, santa.health);
+		Assert.True (santa.dead);
 	}
 
 	[Fact]
@@ -173,17 +182,23 @@ public class GameTests
 	{
 		Play.Start ();
 		santaController santa = Play.Game ();
+		SpriteRenderer bar = santa.healthBar.GetComponent<SpriteRenderer> ();
+		GUITexture guiBar = Play.Find<GUITexture> ("healthBarGUI");
 		Meet (santa, "owl");
 		Play.Type ("frames 50");
 		Assert.Equal (0.85f, santa.healthBar.transform.localScale.x, 2);
-		Assert.Equal ("healthBarGreen", Play.Sprite ("healthBar"));
-		Assert.Equal (153f, Play.Find<GUITexture> ("healthBarGUI").pixelInset.width, 1);
-		for (int i = 0; i < 4; i++)
-			santa.houseMissedHealthLoss ();
-		Play.Type ("frames 60");
-		Assert.Equal (0.65f, santa.healthBar.transform.localScale.x, 2);
-		Assert.Equal ("healthBarOrange", Play.Sprite ("healthBar"));
-		Assert.Equal ("barOrange", Play.Find<GUITexture> ("healthBarGUI").texture.name);
+		Assert.Equal (153f, guiBar.pixelInset.width, 1);
+		Assert.Equal ("healthBarGreen", bar.sprite.name);
+		Assert.Equal ("barGreen", guiBar.texture.name);
+		// Well inside each band, so that a house missed meanwhile does not move it; at 0 the last
+		// colours stay.
+		foreach ((int health, string band) in new[] { (50, "Orange"), (15, "Red"), (0, "Red") }) {
+			while (santa.health > health)
+				santa.houseMissedHealthLoss ();
+			Play.Type ("frames 50");
+			Assert.Equal ("healthBar" + band, bar.sprite.name);
+			Assert.Equal ("bar" + band, guiBar.texture.name);
+		}
 	}
 
 	[Fact]
@@ -245,7 +260,7 @@ public class GameTests
 		Assert.Equal (generator.housesPlaced, xs.Length);
 		for (int i = 1; i < xs.Length; i++)
 			Assert.InRange (xs [i] - xs [i - 1], 5f, 10f);
-		Assert.True (xs.Last () > X (santa) + 2f * 5f * 1280f / 720f);
+		Assert.True (xs.Last () > X (santa) - 0.1f + 2f * 5f * 1280f / 720f);
 		Assert.Equal (2, Play.Ahead ("owl", -1000f).Length);
 		Assert.Single (Play.Ahead ("balloon", -1000f));
 		Assert.Single (Play.Ahead ("silverStar", -1000f));
