@@ -52,7 +52,7 @@ namespace UnityEngine
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum RuntimePlatform { WindowsPlayer, WindowsEditor, WindowsWebPlayer, Android, IPhonePlayer }
+	public enum RuntimePlatform { WindowsPlayer, WindowsEditor, WindowsWebPlayer, Android }
 
 	public class HideInInspector : Attribute
 	{
