@@ -183,8 +183,14 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in objects.ToArray ())
 				foreach (Component c in g.components.ToArray ())
-					if (c is MonoBehaviour && ((MonoBehaviour)c).enabled && ((MonoBehaviour)c).started == started && !c.destroyed && g.activeInHierarchy)
+					if (Listens (c) && ((MonoBehaviour)c).started == started)
 						yield return (MonoBehaviour)c;
+		}
+
+		// Messages go only to enabled behaviours of active objects.
+		static bool Listens (Component c)
+		{
+			return c is MonoBehaviour && ((MonoBehaviour)c).enabled && !c.destroyed && c.gameObject.activeInHierarchy;
 		}
 
 		/// <summary>Sends a message by name, to a private method too, as the engine does.</summary>
@@ -203,7 +209,7 @@ namespace UnityEngine
 		static void SendAll (GameObject g, string message, object arg)
 		{
 			foreach (Component c in g.components.ToArray ())
-				if (c is MonoBehaviour && ((MonoBehaviour)c).enabled && !c.destroyed && g.activeInHierarchy)
+				if (Listens (c))
 					Send (c, message, arg);
 		}
 
