@@ -528,6 +528,7 @@ public class santaController : MonoBehaviour
         base.Invoke ("displayScores", 2.25f);
         this.forwardMovementSpeed = 0f;
         base.rigidbody2D.velocity = Vector2.zero;
+        base.StopCoroutine ("blinkSanta");
         base.GetComponent<SpriteRenderer> ().enabled = false;
         base.Invoke ("hideSanta", 1f);
         this.blackDissolve.SetActive (true);
@@ -634,7 +635,7 @@ public class santaController : MonoBehaviour
     {
         int j = (int)lscale.x;
         int i;
-        for (i = j; i >= this.health; i = i - 1) {
+        for (i = j; i >= this.health && i >= 0; i = i - 1) {
             lscale.x = (float)i * 0.01f;
             this.healthBar.transform.localScale = lscale;
             yield return new WaitForSeconds (0.05f);
