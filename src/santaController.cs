@@ -117,10 +117,6 @@ public class santaController : MonoBehaviour
     private int distanceIncrementFactor = 500;
     private int difficultyCounter;
 
-    public santaController ()
-    {
-    }
-
     private void Start ()
     {
         // Windows players and the editor use the Fire1 button instead of touches.

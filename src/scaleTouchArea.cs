@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class scaleTouchArea : MonoBehaviour
 {
-    public scaleTouchArea ()
-    {
-    }
-
     private void Start ()
     {
         // Same gift-strip rectangle santaController uses, so the button graphic lines up with its

@@ -10,10 +10,6 @@ public class sceneMgrMainMenu : MonoBehaviour
     public GameObject santaAnimation;
     public GameObject greetings;
 
-    public sceneMgrMainMenu ()
-    {
-    }
-
     private void Update ()
     {
         // Escape opens the exit menu only when no panel is open and closes a panel only when
