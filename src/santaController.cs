@@ -128,8 +128,8 @@ public class santaController : MonoBehaviour
         // The screen is split into a 12.5% wide gift strip and the 87.5% remaining for flying; the
         // top 12.5% is left out of both so touches there do neither. With an 800 px wide screen
         // the gift strip is 100 px.
-        this.touchRegion = new Rect (!staticScript.giftButtonIsOnLeft ? 0f : (float)Screen.width * 0.125f, 0f, (float)Screen.width * 0.875f, (float)Screen.height * 0.875f);
-        this.giftButtonRegion = new Rect (!staticScript.giftButtonIsOnLeft ? (float)Screen.width * 0.875f : 0f, 0f, (float)Screen.width * 0.125f, (float)Screen.height * 0.875f);
+        this.touchRegion = new Rect (!staticScript.giftButtonIsOnLeft ? 0f : Screen.width * 0.125f, 0f, Screen.width * 0.875f, Screen.height * 0.875f);
+        this.giftButtonRegion = new Rect (!staticScript.giftButtonIsOnLeft ? Screen.width * 0.875f : 0f, 0f, Screen.width * 0.125f, Screen.height * 0.875f);
         staticScript.highScorePopupOnScreen = false;
         // A missing key is written as 0 so later reads and comparisons always find a value.
         if (PlayerPrefs.HasKey ("highScore")) {
@@ -176,9 +176,7 @@ public class santaController : MonoBehaviour
                 // Any touch in the fly region turns lift on for this frame; lift only stops once
                 // no finger is down.
                 if (Input.touchCount > 0) {
-                    Touch[] touches = Input.touches;
-                    for (int i = 0; i < touches.Length; i++) {
-                        Touch touch = touches [i];
+                    foreach (Touch touch in Input.touches) {
                         if (this.touchRegion.Contains (touch.position)) {
                             this.jetpackActive = true;
                         } else if (this.giftButtonRegion.Contains (touch.position) && touch.phase == TouchPhase.Ended) {
@@ -537,7 +535,7 @@ public class santaController : MonoBehaviour
                 this.parallaxBGs.transform.GetChild (i).GetComponent<Animator> ().speed = 0f;
             }
         }
-        this.housesPlaced = (float)base.GetComponent<generator> ().housesPlaced;
+        this.housesPlaced = base.GetComponent<generator> ().housesPlaced;
         // One is taken off the generator's house count for the total passed on.
         staticScript.totalHousesPlaced = (int)(this.housesPlaced - 1f);
         staticScript.totalHousesGifted = (int)this.houseGifted;
@@ -607,21 +605,19 @@ public class santaController : MonoBehaviour
         Vector3 localScale = this.healthBar.transform.localScale;
         // Bar x scale 1.0 stands for 100 health; it is multiplied here to compare with health.
         localScale.x *= 100f;
-        if ((float)this.health > localScale.x) {
+        if (this.health > localScale.x) {
             // The bar is animated one health point every 0.05 s toward the new value. A ghost hit
             // from 100 to 75 takes about 1.3 s.
             base.StartCoroutine ("healthBarIncAnimation", localScale);
-        } else if ((float)this.health < localScale.x) {
+        } else if (this.health < localScale.x) {
             base.StartCoroutine ("healthBarDecAnimation", localScale);
         }
     }
 
     private IEnumerator healthBarIncAnimation (Vector3 lscale)
     {
-        int j = (int)lscale.x;
-        int i;
-        for (i = j; i <= this.health; i = i + 1) {
-            lscale.x = (float)i * 0.01f;
+        for (int i = (int)lscale.x; i <= this.health; i++) {
+            lscale.x = i * 0.01f;
             this.healthBar.transform.localScale = lscale;
             yield return new WaitForSeconds (0.05f);
         }
@@ -629,10 +625,8 @@ public class santaController : MonoBehaviour
 
     private IEnumerator healthBarDecAnimation (Vector3 lscale)
     {
-        int j = (int)lscale.x;
-        int i;
-        for (i = j; i >= this.health && i >= 0; i = i - 1) {
-            lscale.x = (float)i * 0.01f;
+        for (int i = (int)lscale.x; i >= this.health && i >= 0; i--) {
+            lscale.x = i * 0.01f;
             this.healthBar.transform.localScale = lscale;
             yield return new WaitForSeconds (0.05f);
         }
@@ -659,14 +653,14 @@ public class santaController : MonoBehaviour
             if (staticScript.musicEnabled) {
                 AudioSource.PlayClipAtPoint (this.santaLaugh, base.transform.position);
             }
-            yield return new WaitForSeconds ((float)UnityEngine.Random.Range (10, 120));
+            yield return new WaitForSeconds (UnityEngine.Random.Range (10, 120));
         }
     }
 
     private void tempDisplay ()
     {
         this.tempdistanceT.text = this.distanceTravelled.ToString ();
-        this.housesPlaced = (float)base.GetComponent<generator> ().housesPlaced;
+        this.housesPlaced = base.GetComponent<generator> ().housesPlaced;
         this.tempgiftPerc.text = (this.houseGifted / this.housesPlaced * 100f).ToString ();
     }
 

@@ -6,6 +6,6 @@ public class scaleTouchArea : MonoBehaviour
     {
         // Same gift-strip rectangle santaController uses, so the button graphic lines up with its
         // touch region.
-        base.guiTexture.pixelInset = new Rect (!staticScript.giftButtonIsOnLeft ? (float)Screen.width * 0.875f : 0f, 0f, (float)Screen.width * 0.125f, (float)Screen.height * 0.875f);
+        base.guiTexture.pixelInset = new Rect (!staticScript.giftButtonIsOnLeft ? Screen.width * 0.875f : 0f, 0f, Screen.width * 0.125f, Screen.height * 0.875f);
     }
 }
