@@ -467,16 +467,16 @@ public class santaController : MonoBehaviour
         }
     }
 
-    private void hitBySilverStarGo (Collider2D ghostCollider)
+    private void hitBySilverStarGo (Collider2D silverStarCollider)
     {
         this.score += 100;
-        UnityEngine.Object.Destroy (ghostCollider.gameObject);
+        UnityEngine.Object.Destroy (silverStarCollider.gameObject);
         if (staticScript.soundEnabled) {
             AudioSource.PlayClipAtPoint (this.silverStarSound, base.transform.position);
         }
     }
 
-    private void hitByGoldenStarGo (Collider2D ghostCollider)
+    private void hitByGoldenStarGo (Collider2D goldenStarCollider)
     {
         this.score += 300;
         // Health is capped at 100.
@@ -485,7 +485,7 @@ public class santaController : MonoBehaviour
             this.health = 100;
         }
         this.updateHealthBar ();
-        UnityEngine.Object.Destroy (ghostCollider.gameObject);
+        UnityEngine.Object.Destroy (goldenStarCollider.gameObject);
         if (staticScript.soundEnabled) {
             AudioSource.PlayClipAtPoint (this.goldenStarSound, base.transform.position);
         }
