@@ -10,7 +10,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G1_StoryOnFirstRunEndsWithATap ()
+	public void StoryOnFirstRunEndsWithATap ()
 	{
 		Play.Start ();
 		Play.Type ("click playButton", "frames 3");
@@ -30,7 +30,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G2_CountdownReleasesSanta ()
+	public void CountdownReleasesSanta ()
 	{
 		Play.Start (highScore: 100);
 		string log = Play.Type ("click playButton", "frames 3", "click storyTelling", "frames 3");
@@ -61,7 +61,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G3_LiftFromFire1OrATouchAndScoreFromDistance ()
+	public void LiftFromFire1OrATouchAndScoreFromDistance ()
 	{
 		Play.Start ();
 		santaController santa = Play.Game (260);
@@ -83,7 +83,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G4_GiftsDropAndLightTheHouseTheyReach ()
+	public void GiftsDropAndLightTheHouseTheyReach ()
 	{
 		Play.Start ();
 		santaController santa = Play.Game ();
@@ -111,7 +111,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G5_AnUngiftedHouseCostsFiveHealth ()
+	public void AnUngiftedHouseCostsFiveHealth ()
 	{
 		Play.Start ();
 		santaController santa = Play.Game ();
@@ -136,7 +136,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G6_EnemiesAndPickUps ()
+	public void EnemiesAndPickUps ()
 	{
 		Play.Start ();
 		santaController santa = Play.Game ();
@@ -178,7 +178,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G7_HealthBarsFollowHealth ()
+	public void HealthBarsFollowHealth ()
 	{
 		Play.Start ();
 		santaController santa = Play.Game ();
@@ -202,7 +202,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G8_MilestonesShowAndScore ()
+	public void MilestonesShowAndScore ()
 	{
 		Play.Start ();
 		santaController santa = Play.Game ();
@@ -223,7 +223,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G9_DifficultyStepsEvery500Meters ()
+	public void DifficultyStepsEvery500Meters ()
 	{
 		Play.Start ();
 		santaController santa = Play.Game ();
@@ -251,7 +251,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G10_GeneratorsPlaceHousesAndObjectsAhead ()
+	public void GeneratorsPlaceHousesAndObjectsAhead ()
 	{
 		Play.Start ();
 		santaController santa = Play.Game (310);
@@ -274,7 +274,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G11_GameOverShowsTheScoreCardAndSavesRecords ()
+	public void GameOverShowsTheScoreCardAndSavesRecords ()
 	{
 		Play.Start ();
 		santaController santa = Play.Game ();
@@ -304,7 +304,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G12_ScoreCardReplaysOrGoesBackToTheMenu ()
+	public void ScoreCardReplaysOrGoesBackToTheMenu ()
 	{
 		Play.Start ();
 		Play.Crash (Play.Game ());
@@ -321,7 +321,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G13_PauseButtonStopsAndResumesTheRun ()
+	public void PauseButtonStopsAndResumesTheRun ()
 	{
 		Play.Start ();
 		santaController santa = Play.Game ();
@@ -337,7 +337,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G14_MuteButtonTogglesMusicAndSound ()
+	public void MuteButtonTogglesMusicAndSound ()
 	{
 		Play.Start ();
 		Play.Game ();
@@ -354,7 +354,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G15_HelpersFitTheDisplayToTheScreen ()
+	public void HelpersFitTheDisplayToTheScreen ()
 	{
 		Play.Start ();
 		Screen.height = 1080;
@@ -368,7 +368,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G15_HelpersOfTheScenery ()
+	public void HelpersOfTheScenery ()
 	{
 		Play.Start ();
 		Play.Game ();

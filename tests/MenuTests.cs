@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests
 {
 	[Fact]
-	public void M1_GreetingCardShowsOnceInDecemberOrJanuary ()
+	public void GreetingCardShowsOnceInDecemberOrJanuary ()
 	{
 		Play.Start (greeting: true);
 		string log = Play.Type ("frames 1");
@@ -31,7 +31,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M2_RecordsShowAsDigitsFromAnEarlierRun ()
+	public void RecordsShowAsDigitsFromAnEarlierRun ()
 	{
 		Play.Start (highScore: 2350);
 		PlayerPrefs.SetInt ("longestRun", 120);
@@ -42,7 +42,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M3_PanelsOpenAndEscapeClosesThemOrTheExitMenu ()
+	public void PanelsOpenAndEscapeClosesThemOrTheExitMenu ()
 	{
 		Play.Start ();
 		foreach (string panel in new[] { "settings", "about" }) {
@@ -68,7 +68,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M4_SettingsSwitchesFlipFlagSpriteAndMusic ()
+	public void SettingsSwitchesFlipFlagSpriteAndMusic ()
 	{
 		Play.Start ();
 		Play.Type ("click settingsButton", "frames 3");
@@ -91,7 +91,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M5_MenuMusicPlaysWhenOnAndSnowFlakesSpin ()
+	public void MenuMusicPlaysWhenOnAndSnowFlakesSpin ()
 	{
 		Play.Start ();
 		Assert.Contains ("[sound] play menuMusic", Play.Type ("frames 10"));
@@ -104,7 +104,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M6_PlayLoadsTheGameWithTheMenuSettings ()
+	public void PlayLoadsTheGameWithTheMenuSettings ()
 	{
 		Play.Start ();
 		Play.Type ("click settingsButton", "frames 3", "click musicOnButtonSettingsMenu", "frames 1", "key Escape", "frames 1");
